@@ -74,9 +74,9 @@ namespace SDR
         {
             for (int a = 0; a < 1024; a++)
             {
-                // real is passed as y and imag as x, so real 1 and imag 0 give pi/2. Negative
+                // imag is passed as y and real as x, so real 0 and imag 1 give pi/2. Negative
                 // angles are moved into 0..2pi.
-                result[a] = Math.Atan2(real[a], imag[a]);
+                result[a] = Math.Atan2(imag[a], real[a]);
                 if (result[a] < 0) result[a] += 2 * PI;
             }
         }
