@@ -79,5 +79,31 @@ namespace SDR.Tests
             double half = Rms(Radio.Channel(Receive(input, 0, 6, f => f.trackBar1.Value = 5), 4));
             Assert.Equal(0.5, half / full, 2);
         }
+
+        [Fact]
+        public void TransmitAmAmnrAndFm()
+        {
+            string audio = Radio.Input(t => Math.Cos(2 * Math.PI * 500 * t), t => 0);
+            var power = new double[3][];
+            for (int mode = 0; mode < 3; mode++)
+            {
+                short[] sent = Receive(audio, mode, 6, f => f.checkBox2.Checked = true);
+                double[] bins = Radio.Bins(Radio.Channel(sent, 4), Radio.Channel(sent, 4, 1));
+                power[mode] = bins.Select(b => b * b / bins.Sum(c => c * c)).ToArray();
+                Assert.True(power[mode].Skip(385).Take(511).Sum() < 1e-6);     //outside every passband
+
+                string file = System.IO.Path.GetTempFileName();     //played back in receive
+                var bytes = new byte[sent.Length * 2];
+                Buffer.BlockCopy(sent, 0, bytes, 0, bytes.Length);
+                System.IO.File.WriteAllBytes(file, bytes);
+                Assert.Equal(500, Radio.Peak(Radio.Channel(Receive(file, mode), 4)));
+            }
+            // AM: the carrier at 2 kHz and sidebands at 1.5 and 2.5 kHz; AMnr adds noise.
+            Assert.True(power[0][128] + power[0][96] + power[0][160] > 0.99);
+            Assert.True(power[1][128] > 0.5 && power[1][96] > 0.05 && power[1][160] > 0.05);
+            Assert.True(power[1][200] > 1000 * power[0][200]);
+            // FM: 2 kHz either side of the carrier.
+            Assert.True(power[2][0] > 0.02 && power[2][256] > 0.02);
+        }
     }
 }
