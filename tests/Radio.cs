@@ -1,7 +1,7 @@
 using System;
 using System.Diagnostics;
-using System.Drawing;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -167,15 +167,13 @@ namespace SDR.Tests
         }
 
         /// <summary>
-        /// Magnitudes of the 1024 bins of a block, each bin 15.625 Hz.
+        /// Magnitudes of the 1024 bins of a block, each bin 15.625 Hz; the block is transformed in place.
         /// </summary>
         public static double[] Bins(double[] real, double[] imag)
         {
-            var re = (double[])real.Clone();
-            var im = imag == null ? new double[1024] : (double[])imag.Clone();
-            new FFT().Forward(re, im);
+            new FFT().Forward(real, imag);
             var abs = new double[1024];
-            new Signal().GetAbs(abs, re, im);
+            new Signal().GetAbs(abs, real, imag);
             return abs;
         }
 
@@ -184,7 +182,7 @@ namespace SDR.Tests
         /// </summary>
         public static double Peak(double[] x)
         {
-            double[] bins = Bins(x, null);
+            double[] bins = Bins(x, new double[1024]);
             int best = 1;
             for (int k = 1; k < 512; k++) if (bins[k] > bins[best]) best = k;
             return best * 15.625;
