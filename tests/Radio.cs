@@ -161,9 +161,12 @@ namespace SDR.Tests
         /// </summary>
         public static double[] Channel(short[] sound, int block, int right = 0)
         {
-            var x = new double[1024];
-            for (int i = 0; i < 1024; i++) x[i] = sound[block * 2048 + i * 2 + right] / 32767.0;
-            return x;
+            var one = new short[2048];
+            Array.Copy(sound, block * 2048, one, 0, 2048);
+            var real = new double[1024];
+            var imag = new double[1024];
+            SoundCard.SoundToFloat(real, imag, one, 1);
+            return right == 0 ? real : imag;
         }
 
         /// <summary>
