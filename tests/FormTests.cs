@@ -25,9 +25,8 @@ namespace SDR.Tests
             Radio.Run(Radio.Tone(2000, 0.5), 6, null, f =>
             {
                 Assert.Equal("SDR", f.Text);
-                var wf = (Bitmap)f.pictureBox2.Image;
-                for (int row = 1; row < 5; row++) Assert.True(wf.GetPixel(384, row).R > 100);   //rows shift down
-                Assert.True(wf.GetPixel(300, 1).R < 10);
+                for (int row = 1; row < 5; row++) Assert.True(Radio.Grey(f, 384, row) > 100);   //rows shift down
+                Assert.True(Radio.Grey(f, 300, 1) < 10);
                 Assert.Equal(Color.LightGreen.ToArgb(), At(f, 100, 100).ToArgb());    //baseline
                 output = System.Environment.GetEnvironmentVariable("SDR_SOUND_OUT");
             });
@@ -97,16 +96,16 @@ namespace SDR.Tests
             int grey = 0;
             Radio.Run(tone, 3, null, f =>
             {
-                grey = ((Bitmap)f.pictureBox2.Image).GetPixel(384, 1).R;
+                grey = Radio.Grey(f, 384, 1);
                 Assert.NotEqual(Color.White.ToArgb(), At(f, 384, 30).ToArgb());
             });
             Radio.Run(tone, 3, f => { f.trackBar4.Value = 10; f.trackBar6.Value = 10; }, f =>
             {
-                Assert.True(((Bitmap)f.pictureBox2.Image).GetPixel(384, 1).R > grey);
+                Assert.True(Radio.Grey(f, 384, 1) > grey);
                 Assert.Equal(Color.White.ToArgb(), At(f, 384, 30).ToArgb());
             });
             Radio.Run(tone, 3, f => f.trackBar5.Value = 32,
-                      f => Assert.True(((Bitmap)f.pictureBox2.Image).GetPixel(384, 1).R < grey));
+                      f => Assert.True(Radio.Grey(f, 384, 1) < grey));
 
             // USB at 1 kHz, split: 1..4 kHz is x 320..512.
             Radio.Run(tone, 2, f => f.comboBox1.SelectedIndex = 4, f =>

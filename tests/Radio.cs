@@ -196,10 +196,17 @@ namespace SDR.Tests
         /// </summary>
         public static int Brightest(Form1 form, int row)
         {
-            var wf = (Bitmap)form.pictureBox2.Image;
             int best = 0;
-            for (int x = 0; x < 512; x++) if (wf.GetPixel(x, row).R > wf.GetPixel(best, row).R) best = x;
+            for (int x = 0; x < 512; x++) if (Grey(form, x, row) > Grey(form, best, row)) best = x;
             return best;
+        }
+
+        /// <summary>
+        /// The grey level of a waterfall pixel.
+        /// </summary>
+        public static int Grey(Form1 form, int x, int row)
+        {
+            return ((Bitmap)form.pictureBox2.Image).GetPixel(x, row).R;
         }
     }
 }
