@@ -254,6 +254,7 @@ namespace SDR
             WfPen.Color = ColorTranslator.FromHtml(color);
             // A near-zero-length line marks only the pixel at y 0.
             wfgrfx.DrawLine(WfPen, x1, 0, x1, 0.1f);// draw water fall
+            WfPen.Dispose();
         }
     }
 }
