@@ -43,7 +43,7 @@ namespace SDR
                             int track3, int track4, int track5, int track6, bool[] filDispWidth)
         {
             //Clear spectrum
-            grfx.FillRectangle(inFilter, 0, 0, 512, 100);
+            grfx.FillRectangle(inFilter, 0, 0, 512, spectrumHight);
 
             int i, j;
             if (style == 0)    //Single band mode
