@@ -214,7 +214,7 @@ namespace SDR
         {
             // Height in pixels is capped at the top of the area but has no lower cap, so a
             // negative value draws below the baseline.
-            int a = (j + bright * 3);
+            int a = j + bright * 3;
             if (a >= spectrumHight) a = spectrumHight;
 
             // Column 0 only records a starting height, so the trace does not join the previous
@@ -246,7 +246,7 @@ namespace SDR
             if (b < 1) b = 1;
             else if (b > 255) b = 255;
 
-            short s = (short)(b);
+            short s = (short)b;
             // PadLeft keeps two digits, so 10 becomes "0a" and gives the grey "#0a0a0a".
             ff = System.Convert.ToString(s, 16).PadLeft(2, '0');
             color = "#" + ff + ff + ff;
