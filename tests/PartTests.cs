@@ -5,7 +5,7 @@ using Xunit;
 namespace SDR.Tests
 {
     /// <summary>
-    /// The rules that the jobs rest on: the FFT, wave-file reading and the FM and AGC steps.
+    /// The rules that receiving and the display rest on: the FFT, wave-file reading and the FM and AGC steps.
     /// </summary>
     public class PartTests
     {
